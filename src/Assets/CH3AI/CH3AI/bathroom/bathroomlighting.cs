@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class bathroomlighting : MonoBehaviour {
+
+    public CH3AI gameai;
+    float lightofftimer;
+    public GameObject skylight;
+    public GameObject bathroom;
+    Light skyL;
+    Light bathroomlight;
+
+	void Start () {
+        bathroomlight = bathroom.GetComponent<Light>();
+        skyL = skylight.GetComponent<Light>();
+	}
+	
+	void Update () {
+        var em = GetComponent<Renderer>();
+        Material mat = em.material;
+
+        if (gameai.lightoff == true)
+        {
+            lightofftimer += Time.deltaTime;
+            bathroomlight.enabled = false;
+            skyL.enabled = true;
+            mat.DisableKeyword("_EMISSION");
+        }
+        else
+        {
+            
+            bathroomlight.enabled = true;
+            skyL.enabled = false;
+            mat.EnableKeyword("_EMISSION");
+        }
+ 
+       if(lightofftimer >= 30f)
+        {
+            gameai.lightoff = false;
+            lightofftimer = 0f;
+        }
+    }
+}

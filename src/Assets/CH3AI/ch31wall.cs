@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ch31wall : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}

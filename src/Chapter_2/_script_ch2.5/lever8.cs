@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class lever8 : MonoBehaviour {
+	
+	public GameObject door;
+	
+	private BoxCollider dcol;
+	
+	public levertrig levertrigscpt;
+	
+	public doortrig doortrigscpt;
+	
+	public bool pullontop;
+	
+	// Use this for initialization
+	void Start () {
+		dcol = door.GetComponent<BoxCollider>();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{	
+		if(levertrigscpt.istrig == true){
+			
+			if(transform.position.y >= 2.25f){
+				if(transform.position.y <=2.55 && Input.GetKey (KeyCode.Space)){
+					transform.position += new Vector3 (0,0.001f,0);
+				}
+				}
+			
+			if(transform.position.y >= 2.55f){
+				pullontop = true;
+				dcol.enabled = true;
+				if(Input.GetKeyDown (KeyCode.Space)){
+					transform.position -= new Vector3 (0,0.3f,0);
+					if(transform.position.y <= 2.26f)
+					{
+						doortrigscpt.istrig = false;
+						dcol.enabled = false;
+						pullontop = false;	
+					}
+					}
+			}
+		}
+	}
+}
