@@ -11,12 +11,22 @@ public abstract class SceneTest
     protected SceneTest()
     {
         Engine.Reset();
-        Random.InitState(7);
+        Random.InitState(1);
     }
 
-    protected static T Add<T>() where T : MonoBehaviour, new() => new GameObject(typeof(T).Name).AddComponent<T>();
+    readonly System.Collections.Generic.List<MonoBehaviour> added = new System.Collections.Generic.List<MonoBehaviour>();
 
-    protected static T Wired<T>() where T : MonoBehaviour, new() => Engine.Wire(Add<T>());
+    protected T Add<T>(GameObject on = null) where T : MonoBehaviour, new()
+    {
+        var script = (on ?? new GameObject(typeof(T).Name)).AddComponent<T>();
+        added.Add(script);
+        return script;
+    }
+
+    // The Inspector's part for every script added so far.
+    protected void WireAll() => added.ForEach(s => Engine.Wire(s));
+
+    protected T Wired<T>() where T : MonoBehaviour, new() => Engine.Wire(Add<T>());
 
     protected static GameObject Tagged(string tag) => new GameObject(tag) { tag = tag };
 
@@ -25,6 +35,13 @@ public abstract class SceneTest
     protected static bool Bool(Component c, string name) => c.GetComponent<Animator>().GetBool(name);
 
     protected static bool Bool(GameObject g, string name) => g.GetComponent<Animator>().GetBool(name);
+
+    // Runs until the condition holds, at most the given seconds; false if it never did.
+    protected static bool Until(System.Func<bool> condition, float seconds)
+    {
+        for (int i = (int)(seconds / Engine.Step); i > 0 && !condition(); i--) Engine.Frame();
+        return condition();
+    }
 
     protected static int Pref(string key) => PlayerPrefs.GetInt(key);
 }

@@ -6,7 +6,7 @@ using UnityEngine.Monetization;
 public class RewardedAdsButton : MonoBehaviour
 {
     Button adButton;
-    public Sprite[] awardimgs = new Sprite[3];
+    public Sprite[] awardimgs = new Sprite[4];
     int rantype;
     int wnum, ynum, rnum, pnum;
     public GameObject awardsign;

@@ -24,7 +24,7 @@ public class gamesaver : MonoBehaviour
             PlayerPrefs.SetInt("adsnum", 0);
             studyprogress = PlayerPrefs.GetInt("studyprogress");
             phonepower = PlayerPrefs.GetInt("phonepower");
-            missionlvl = PlayerPrefs.GetInt("missionlvl");
+            missionlvl = PlayerPrefs.GetInt("missionlvl", 1);
             enemylvl = PlayerPrefs.GetInt("enemylvl");
 
             whiteballnum = PlayerPrefs.GetInt("whiteballnum");

@@ -48,7 +48,7 @@ public class jetAImission1 : MonoBehaviour
     hpbar.value = enemyhp /100;
     minpos = transform.position.x - 3;
     maxpos = transform.position.x + 3;
-    powerlvl = PlayerPrefs.GetInt("powerlvl");
+    powerlvl = PlayerPrefs.GetInt("Gpowerlvl");
 
     power();
 

@@ -7,7 +7,7 @@ public class obslaser : MonoBehaviour {
 	private bool iscol;
 	private jetcontrolmis jetcon;
 	private AudioSource aud;
-	public Texture[] imgs=new Texture[1];
+	public Texture[] imgs=new Texture[2];
 	void Start () {
 		jetcon = GameObject.FindWithTag ("playerjet").GetComponent<jetcontrolmis> ();
 		aud = GameObject.FindWithTag ("obselec").GetComponent<AudioSource> ();

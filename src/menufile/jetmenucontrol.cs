@@ -23,7 +23,7 @@ public class jetmenucontrol : MonoBehaviour {
 	public GameObject pausebtn;
 	private int getgamelvl=1;
 	private int xpos;
-	public GameObject[] menupoint=new GameObject[2];
+	public GameObject[] menupoint=new GameObject[3];
 	public bool isplayvs;
 	public jetcontrolmis jetconmis;
 	public jetcontrol jetcon;

@@ -11,7 +11,7 @@ public class menucontrol : MonoBehaviour {
 	public GameObject uiaud;
 	private AudioSource uiaudsource;
 	private int xpos;
-	public GameObject[] menupoint=new GameObject[2];
+	public GameObject[] menupoint=new GameObject[3];
 	public shopmenucontrol shopmenucon;
 	public jetmenucontrol jetmenucon;
 	public GameObject arrowupbtn;

@@ -13,7 +13,7 @@ public class sellmenucontrol : MonoBehaviour {
 	private int Gcoin;
 	public GameObject uiaud;
 	private AudioSource uiaudsource;
-	public GameObject[] menupoint=new GameObject[4];
+	public GameObject[] menupoint=new GameObject[5];
 	private int xpos;
 	public shopmenucontrol shopmenucon;
 	// Use this for initialization

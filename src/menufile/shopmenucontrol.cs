@@ -9,7 +9,7 @@ public class shopmenucontrol : MonoBehaviour {
 	public GameObject backtomenu;
 	public bool isenter;
 	public int x;
-	public GameObject[] menupoint=new GameObject[2];
+	public GameObject[] menupoint=new GameObject[3];
 	public GameObject uiaud;
 	private AudioSource uiaudsource;
 	private int xpos;

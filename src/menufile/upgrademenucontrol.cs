@@ -31,7 +31,7 @@ public class upgrademenucontrol : MonoBehaviour {
 	private int hp=1;
 	private int power=1;
 	private int sen=1;
-	public GameObject[] menupoint=new GameObject[3];
+	public GameObject[] menupoint=new GameObject[4];
 	// Use this for initialization
 	void Start () {
 		txthplvl = hplvl.GetComponent<Text> ();

@@ -10,7 +10,7 @@ public class jetcontrolmis : MonoBehaviour
 	public float playerhp;
 	private float planesens;
 	private int bullettype;
-	public GameObject[] bullet = new GameObject[3];
+	public GameObject[] bullet = new GameObject[4];
 	public GameObject gameover;
 	private Text gameovertxt;
 	public GameObject hpdisplay;

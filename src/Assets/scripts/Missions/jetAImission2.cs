@@ -35,7 +35,7 @@ public class jetAImission2 : MonoBehaviour
         minpos = transform.position.x - 2;
         maxpos = transform.position.x + 2;
 
-        powerlvl = PlayerPrefs.GetInt("powerlvl");
+        powerlvl = PlayerPrefs.GetInt("Gpowerlvl");
         power();
 
         if (newgame == true)

@@ -36,7 +36,7 @@ public class jetAImission3 : MonoBehaviour
         minpos = transform.position.x - 5;
         maxpos = transform.position.x + 5;
 
-        powerlvl = PlayerPrefs.GetInt("powerlvl");
+        powerlvl = PlayerPrefs.GetInt("Gpowerlvl");
         power();
 
         if (newgame == true)

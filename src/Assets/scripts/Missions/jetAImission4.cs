@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class jetAImission4 : MonoBehaviour
 {
-    public GameObject[] enemybullet = new GameObject[3];
+    public GameObject[] enemybullet = new GameObject[4];
     public float enemyhp;
     public GameObject playerjet;
     public jetcontrolmis jetc;
@@ -48,7 +48,7 @@ public class jetAImission4 : MonoBehaviour
         minpos = transform.position.x - 3;
         maxpos = transform.position.x + 3;
 
-        powerlvl = PlayerPrefs.GetInt("powerlvl");
+        powerlvl = PlayerPrefs.GetInt("Gpowerlvl");
         power();
 
         if (newgame == true)

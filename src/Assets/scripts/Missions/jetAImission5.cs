@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class jetAImission5 : MonoBehaviour
 {
-    public GameObject[] enemybullet = new GameObject[3];
+    public GameObject[] enemybullet = new GameObject[4];
     public float enemyhp;
     public GameObject playerjet;
     public jetcontrolmis jetc;
@@ -47,7 +47,7 @@ public class jetAImission5 : MonoBehaviour
         minpos = transform.position.x - 5;
         maxpos = transform.position.x + 5;
 
-        powerlvl = PlayerPrefs.GetInt("powerlvl");
+        powerlvl = PlayerPrefs.GetInt("Gpowerlvl");
         power();
 
         if (newgame == true)
