@@ -23,7 +23,7 @@ public class gamesaver : MonoBehaviour
         {
             PlayerPrefs.SetInt("adsnum", 0);
             studyprogress = PlayerPrefs.GetInt("studyprogress");
-            phonepower = PlayerPrefs.GetInt("phonepower");
+            phonepower = PlayerPrefs.GetInt("phonepower", 100);
             missionlvl = PlayerPrefs.GetInt("missionlvl", 1);
             enemylvl = PlayerPrefs.GetInt("enemylvl");
 

@@ -28,7 +28,7 @@ public class cameraControl : MonoBehaviour {
 
 	public GameObject slide;
 	AudioSource slideaud;
-	public AudioClip[] slideclip = new AudioClip[1];
+	public AudioClip[] slideclip = new AudioClip[2];
 
 
 	public CH1AI ch1scr;

@@ -11,7 +11,7 @@ public class phonepower : MonoBehaviour {
 	public int power=100;
 	public GameObject bicon;
 	private Image bimg;
-	public Sprite[] iconimg= new Sprite[4];
+	public Sprite[] iconimg= new Sprite[5];
 	private int halfpower=0;
 
 

@@ -15,7 +15,7 @@ public class phonetimenpower : MonoBehaviour {
 	public int power=100;
 	public GameObject bicon;
 	private Image bimg;
-	public Sprite[] iconimg= new Sprite[4];
+	public Sprite[] iconimg= new Sprite[5];
 	private int halfpower=0;
 	private int getgamelvl;
 	private int getphonepower;
@@ -33,7 +33,7 @@ public class phonetimenpower : MonoBehaviour {
 		getgamelvl = PlayerPrefs.GetInt("gamelvl");
 		if (chpower)
 		{
-			getphonepower = PlayerPrefs.GetInt("phonepower");
+			getphonepower = PlayerPrefs.GetInt("phonepower", 100);
 
 			power = getphonepower;
 
