@@ -8,7 +8,7 @@ public class ch2jetcontrol : MonoBehaviour
     private int senlvl;
     public float playerhp;
     private float planesens;
-    public GameObject[] bullet = new GameObject[3];
+    public GameObject[] bullet = new GameObject[4];
     private int bullettype;
 
     //gameover
@@ -73,8 +73,8 @@ private bool loseplay = true;
            yellownum = PlayerPrefs.GetInt("yellowballnum");
            rednum = PlayerPrefs.GetInt("redballnum");
            purplenum = PlayerPrefs.GetInt("purpleballnum");
-           hplvl = PlayerPrefs.GetInt("hitpointlvl");
-           senlvl = PlayerPrefs.GetInt("sensitivitylvl");
+           hplvl = PlayerPrefs.GetInt("Ghitpointlvl");
+           senlvl = PlayerPrefs.GetInt("Gsensitivitylvl");
            hp();
            loseplay = true;
            playernewgame = false;

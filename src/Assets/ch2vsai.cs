@@ -40,7 +40,7 @@ public class ch2vsai : MonoBehaviour {
 
     public Texture[] jettextures = new Texture[3];
 
-    public GameObject[] enemybullet = new GameObject[3];
+    public GameObject[] enemybullet = new GameObject[4];
     public float enemyhp = 100;
 
     public int shootpower;
@@ -81,7 +81,7 @@ public class ch2vsai : MonoBehaviour {
         stayminpos = playerjet.transform.position.x - 10;
         staymaxpos = playerjet.transform.position.x + 10;
 
-        powerlvl = PlayerPrefs.GetInt("powerlvl");
+        powerlvl = PlayerPrefs.GetInt("Gpowerlvl");
         power();
 
         
