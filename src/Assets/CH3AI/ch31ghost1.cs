@@ -84,6 +84,9 @@ public class ch31ghostR : MonoBehaviour {
         }
         if(jstomenu > 2f)
         {
+            PlayerPrefs.SetInt("gamelvl", 4);
+            PlayerPrefs.SetInt("gameover", 1);
+            Application.LoadLevel("mainpage");
         }
         if (ranpos > 0 && ranpos <= 2)
         {

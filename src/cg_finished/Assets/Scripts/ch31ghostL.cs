@@ -123,6 +123,11 @@ private bool newgame = true;
 
 	}
 
+	if(jstomenu > 2f){
+	PlayerPrefs.SetInt("gamelvl", 4);
+	PlayerPrefs.SetInt("gameover", 1);
+	Application.LoadLevel("mainpage");
+	}
 
 
 
