@@ -3,63 +3,29 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 6-15: chapter 1, laid out as its scene would be.
+// Jobs 6-15: chapter 1, laid out as its scene would be (example/Chapter1Scene.cs, shared with the example).
 public class Chapter1Tests : SceneTest
 {
-    CH1AI ai;
-    brother bro;
-    cameraControl cam;
-    corridor cor;
-    dinning din;
-    kitchen kit;
-    flashlight1 dinfl, corfl;
-    mobilecontrol mobile;
-    phonetimenpower power;
-    studying study;
-    gamesaver saver;
-    corridorlighting light;
-    corridorlightingM lightM;
+    Chapter1Scene scene;
     GameObject player;
+    CH1AI ai => scene.ai;
+    brother bro => scene.bro;
+    cameraControl cam => scene.cam;
+    corridor cor => scene.cor;
+    dinning din => scene.din;
+    kitchen kit => scene.kit;
+    flashlight1 dinfl => scene.dinfl;
+    flashlight1 corfl => scene.corfl;
+    mobilecontrol mobile => scene.mobile;
+    phonetimenpower power => scene.power;
+    studying study => scene.study;
+    gamesaver saver => scene.saver;
+    corridorlighting light => scene.light;
+    corridorlightingM lightM => scene.lightM;
 
     void Chapter1()
     {
-        ai = Add<CH1AI>();
-        cam = Add<cameraControl>();
-        bro = Add<brother>();
-        cor = Add<corridor>();
-        din = Add<dinning>();
-        kit = Add<kitchen>();
-        cor.col = new GameObject("corbody").AddComponent<coldetect>();
-        din.col = new GameObject("dinbody").AddComponent<coldetect>();
-        kit.col = new GameObject("kitbody").AddComponent<coldetect>();
-        cor.ghostbody = cor.col.gameObject;
-        din.ghostbody = din.col.gameObject;
-        kit.ghostbody = kit.col.gameObject;
-        ai.corghost = cor.gameObject;
-        ai.dinghost = din.gameObject;
-        ai.kitghost = kit.gameObject;
-        cam.DinFL1 = din.DFlight = kit.DFlight = dinfl = Add<flashlight1>();
-        cam.CORFL2 = cor.CFlight = corfl = Add<flashlight1>();
-        mobile = Add<mobilecontrol>();
-        power = Add<phonetimenpower>();
-        power.flight = dinfl;
-        power.flight1 = corfl;
-        study = Add<studying>();
-        saver = Add<gamesaver>();
-        var minigame = new GameObject("minigame");
-        mobile.minigame = minigame;
-        Add<menucontrol>(minigame);
-        minigame.SetActive(false);
-        var gameui = new GameObject("gameui");
-        ai.gameui = bro.gameui = cor.gameui = din.gameui = kit.gameui = gameui;
-        ai.ch1cam = bro.camanim = cor.cam = din.cam = kit.cam = cam.gameObject;
-        Add<doorshut>();
-        light = Add<corridorlighting>();
-        lightM = Add<corridorlightingM>();
-        Add<ch1tips>();
-        WireAll();
-        foreach (var hidden in new[] { cor.jumpscare, din.js, kit.js, ai.showmessage })
-            hidden.SetActive(false);
+        scene = new Chapter1Scene();
         player = Tagged("Player");
     }
 
