@@ -122,13 +122,18 @@ public class PhoneGamesTests : SceneTest
         Add<gamesaver>();
         Phone();
         Open(upgrade);
-        for (int item = 0; item < 3; item++)
-        {
-            upgrade.x = item;
-            upgrade.confirm();
-            Engine.Frame();
-        }
+        for (int item = 0; item < 3; item++) Choose(upgrade, item);
         upgrade.gameObject.SetActive(false);
+    }
+
+    // Points a menu at an item and presses and releases confirm; the panel it opens starts in the next frame.
+    static void Choose(dynamic menu, int item)
+    {
+        menu.x = item;
+        menu.confirm();
+        Engine.Frame();
+        menu.noconfirm();
+        Engine.Frame();
     }
 
     static bool Playing(GameObject sound) => sound.GetComponent<AudioSource>().isPlaying;
@@ -147,65 +152,32 @@ public class PhoneGamesTests : SceneTest
         Engine.Frame();
         Assert.True(menu.menupoint[1].activeSelf && !menu.menupoint[0].activeSelf);
         Assert.True(Playing(menu.uiaud));
-        menu.confirm();
-        Engine.Frame();
+        Choose(menu, 1);
         Assert.True(jet.gameObject.activeSelf);
         Assert.False(menu.gameObject.activeSelf);
-
-        Engine.Frame();
-        jet.confirm();
-        Engine.Frame();
+        Choose(jet, 0);
         Assert.True(missiongame.activeSelf && misjet.enterjetmis && menu.isplaygame);
-        jet.noconfirm();
         Open(jet);
-        jet.arrowdown();
-        jet.confirm();
-        Engine.Frame();
+        Choose(jet, 1);
         Assert.True(jet.isplayvs && vsgame.activeSelf && vsjet.enterjetvs);
-        jet.noconfirm();
         Open(jet);
-        jet.arrowdown();
-        jet.confirm();
-        Engine.Frame();
+        Choose(jet, 2);
         Assert.True(menu.gameObject.activeSelf);
         Assert.False(jet.gameObject.activeSelf);
 
-        Engine.Frame();
-        menu.x = 2;
-        menu.confirm();
-        Engine.Frame();
+        Choose(menu, 2);
         Assert.True(shop.gameObject.activeSelf);
-        Engine.Frame();
-        shop.confirm();
-        Engine.Frame();
+        Choose(shop, 0);
         Assert.True(upgrade.gameObject.activeSelf && !shop.gameObject.activeSelf);
-        shop.noconfirm();
-        Engine.Frame();
-        upgrade.x = 3;
-        upgrade.confirm();
-        Engine.Frame();
+        Choose(upgrade, 3);
         Assert.True(shop.gameObject.activeSelf && !upgrade.gameObject.activeSelf);
-        Engine.Frame();
-        shop.arrowdown();
-        shop.confirm();
-        Engine.Frame();
+        Choose(shop, 1);
         Assert.True(sell.gameObject.activeSelf && !shop.gameObject.activeSelf);
-        shop.noconfirm();
-        Engine.Frame();
-        sell.x = 4;
-        sell.confirm();
-        Engine.Frame();
+        Choose(sell, 4);
         Assert.True(shop.gameObject.activeSelf && !sell.gameObject.activeSelf);
-        Engine.Frame();
-        shop.x = 2;
-        shop.confirm();
-        Engine.Frame();
+        Choose(shop, 2);
         Assert.True(menu.gameObject.activeSelf && !shop.gameObject.activeSelf);
-
-        Engine.Frame();
-        menu.x = 0;
-        menu.confirm();
-        Engine.Frame();
+        Choose(menu, 0);
         Assert.True(ballgame.activeSelf && menu.isplaygame && plate.enterballgame);
     }
 
@@ -237,9 +209,7 @@ public class PhoneGamesTests : SceneTest
         Phone();
         PlayerPrefs.SetInt("gamelvl", gamelvl);
         Open(jet);
-        jet.x = 1;
-        jet.confirm();
-        Engine.Frame();
+        Choose(jet, 1);
         Assert.Equal(opens, vsgame.activeSelf);
         Assert.Equal(!opens, Playing(jet.wrong));
     }
@@ -249,9 +219,7 @@ public class PhoneGamesTests : SceneTest
     {
         PlayerPrefs.SetInt("Gwhiteballnum", 4);
         Phone();
-        Open(menu);
-        menu.confirm();
-        Engine.Frame();
+        Choose(menu, 0);
         Engine.Run(4.9f);
         Assert.Null(GameObject.FindWithTag("whiteball"));
         Engine.Run(0.2f);
@@ -304,8 +272,7 @@ public class PhoneGamesTests : SceneTest
         PlayerPrefs.SetInt("whiteballnum", 30);
         FreshSaveWithLevel1();
         Open(jet);
-        jet.confirm();
-        Engine.Run(0.04f);
+        Choose(jet, 0);
         Assert.Equal("Mission 1", Shown(mission.missiontxt));
         Assert.Equal(100f, misjet.playerhp);
         Engine.Run(5.8f);
@@ -429,9 +396,7 @@ public class PhoneGamesTests : SceneTest
         PlayerPrefs.SetInt("gamelvl", 2);
         FreshSaveWithLevel1();
         Open(jet);
-        jet.x = 1;
-        jet.confirm();
-        Engine.Frame();
+        Choose(jet, 1);
         vs.gameObject.SetActive(true);
         vs.transform.position = new Vector3(200, 74, 0);
         Engine.Frame();
@@ -515,12 +480,7 @@ public class PhoneGamesTests : SceneTest
         PlayerPrefs.SetInt("Gcoin", 50);
         Phone();
         Open(upgrade);
-        for (int item = 0; item < 3; item++)
-        {
-            upgrade.x = item;
-            upgrade.confirm();
-            Engine.Frame();
-        }
+        for (int item = 0; item < 3; item++) Choose(upgrade, item);
         Assert.Equal((2, 2, 2, 5), (Pref("Ghitpointlvl"), Pref("Gpowerlvl"), Pref("Gsensitivitylvl"), Pref("Gcoin")));
         Engine.Frame();
         Assert.Equal("(2)", Shown(upgrade.hplvl));
@@ -530,12 +490,7 @@ public class PhoneGamesTests : SceneTest
         foreach (var ball in new[] { "Gwhiteballnum", "Gyellowballnum", "Gredballnum", "Gpurpleballnum" })
             PlayerPrefs.SetInt(ball, 2);
         Open(sell);
-        for (int item = 0; item < 4; item++)
-        {
-            sell.x = item;
-            sell.confirm();
-            Engine.Frame();
-        }
+        for (int item = 0; item < 4; item++) Choose(sell, item);
         Assert.Equal(5 + 1 + 3 + 5 + 10, Pref("Gcoin"));
         Engine.Frame();
         Assert.Equal("1", Shown(page.whiteballnum));
@@ -552,20 +507,14 @@ public class PhoneGamesTests : SceneTest
         PlayerPrefs.SetInt("Gcoin", 14);
         Phone();
         Open(upgrade);
-        for (int item = 0; item < 3; item++)
-        {
-            upgrade.x = item;
-            upgrade.confirm();
-            Engine.Frame();
-        }
+        for (int item = 0; item < 3; item++) Choose(upgrade, item);
         Assert.Equal((10, 5, 1, 14), (Pref("Ghitpointlvl"), Pref("Gpowerlvl"), Pref("Gsensitivitylvl"), Pref("Gcoin")));
         Assert.Equal("(max)", Shown(upgrade.hplvl));
         Assert.Equal("-", Shown(upgrade.powercost));
         Assert.Equal("(1)", Shown(upgrade.senlvl));
 
         Open(sell);
-        sell.confirm();
-        Engine.Frame();
+        Choose(sell, 0);
         Assert.Equal(14, Pref("Gcoin"));
         Assert.Equal(0, Pref("Gwhiteballnum"));
     }
