@@ -70,7 +70,7 @@ namespace UnityEngine
         }
 
         public static GameObject FindWithTag(string tag) =>
-            Engine.scene.FirstOrDefault(g => g.active && !g.destroying && g.tag == tag);
+            Engine.scene.FirstOrDefault(g => g.active && g.tag == tag);
     }
 
     public class Component : Object

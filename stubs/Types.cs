@@ -62,7 +62,7 @@ namespace UnityEngine
         public static float deltaTime => Engine.Step;
     }
 
-    public enum KeyCode { None, Backspace, Space, A, D, F, Q, W, Mouse0, Mouse1 }
+    public enum KeyCode { Backspace, Space, A, D, F, Q, W, Mouse0, Mouse1 }
 
     public static class Input
     {

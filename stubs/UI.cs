@@ -23,14 +23,7 @@ namespace UnityEngine.UI
     public class Button : Behaviour
     {
         public bool interactable = true;
-        public ButtonClickedEvent onClick { get; private set; } = new ButtonClickedEvent();
-
-        internal override Component CloneFor(GameObject owner)
-        {
-            var b = (Button)base.CloneFor(owner);
-            b.onClick = new ButtonClickedEvent();
-            return b;
-        }
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
         public class ButtonClickedEvent
         {
