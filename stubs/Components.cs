@@ -42,9 +42,9 @@ namespace UnityEngine
         public bool enabled = true;
         public Material material { get; private set; } = new Material();
 
-        internal override Component CloneFor(GameObject owner)
+        internal override Component Clone()
         {
-            var r = (Renderer)base.CloneFor(owner);
+            var r = (Renderer)base.Clone();
             r.material = new Material(material);
             return r;
         }
@@ -58,9 +58,9 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
 
-        internal override Component CloneFor(GameObject owner)
+        internal override Component Clone()
         {
-            var a = (Animator)base.CloneFor(owner);
+            var a = (Animator)base.Clone();
             a.bools = new Dictionary<string, bool>(bools);
             return a;
         }

@@ -18,7 +18,7 @@ namespace UnityEngine
             var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
             copy.active = original.active;
             foreach (var c in original.components.Skip(1))
-                copy.Attach(c.CloneFor(copy));
+                copy.Attach(c.Clone());
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             return copy;
@@ -80,7 +80,7 @@ namespace UnityEngine
         public Transform transform => go.transform;
         public T GetComponent<T>() where T : Component => go.GetComponent<T>();
 
-        internal virtual Component CloneFor(GameObject owner) => (Component)MemberwiseClone();
+        internal virtual Component Clone() => (Component)MemberwiseClone();
     }
 
     public class Behaviour : Component
