@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 // The chapter-1 scene as Unity would hold it: each script on its object, joined as the Inspector would.
 public class Chapter1Scene
@@ -55,7 +56,9 @@ public class Chapter1Scene
         lightM = Add<corridorlightingM>();
         Add<ch1tips>();
         scripts.ForEach(script => Engine.Wire(script));
-        foreach (var hidden in new[] { mobile.minigame, cor.jumpscare, din.js, kit.js, ai.showmessage })
+        foreach (var hidden in new[] { mobile.minigame, cor.jumpscare, din.js, kit.js, ai.showmessage, mobile.arrowup, mobile.arrowdown,
+            mobile.confirmbtn, mobile.arrowleftbtn, mobile.arrowrrightbtn, mobile.firebtn, mobile.surrenderbtn, mobile.changebulletbtn })
             hidden.SetActive(false);
+        ai.fadeimg.GetComponent<Image>().color = new Color(0, 0, 0, 0);
     }
 }

@@ -119,28 +119,43 @@ namespace UnityEngine
         public static void Release(KeyCode key) { Input.held.Remove(key); Input.up.Add(key); }
         public static void Axis(string name, float value) => Input.axes[name] = value;
 
+        // As in Unity, no contact unless both objects are active in the scene and both Colliders are enabled.
+        static bool Touch(GameObject a, GameObject b) => Solid(a) && Solid(b);
+        static bool Solid(GameObject g) => g.active && g.inscene && g.components.OfType<Collider>().All(c => c.enabled);
+
         public static void Collide(GameObject a, GameObject b)
         {
+            if (!Touch(a, b)) return;
             Send(a, "OnCollisionEnter", new Collision { gameObject = b });
             Send(b, "OnCollisionEnter", new Collision { gameObject = a });
         }
 
         public static void Separate(GameObject a, GameObject b)
         {
+            if (!Touch(a, b)) return;
             Send(a, "OnCollisionExit", new Collision { gameObject = b });
             Send(b, "OnCollisionExit", new Collision { gameObject = a });
         }
 
         public static void Trigger(GameObject a, GameObject b)
         {
+            if (!Touch(a, b)) return;
             Send(a, "OnTriggerEnter", b.GetComponent<Collider>());
             Send(b, "OnTriggerEnter", a.GetComponent<Collider>());
         }
 
         public static void Untrigger(GameObject a, GameObject b)
         {
+            if (!Touch(a, b)) return;
             Send(a, "OnTriggerExit", b.GetComponent<Collider>());
             Send(b, "OnTriggerExit", a.GetComponent<Collider>());
+        }
+
+        // The player's tap: as Unity's UI, only on an enabled, interactable button whose object is active.
+        public static void Click(UI.Button button)
+        {
+            if (button.enabled && button.interactable && button.go.active && button.go.inscene)
+                button.onClick.Invoke();
         }
 
         // Plays the Inspector: each public field still null gets a value by its type; arrays get their empty slots filled.

@@ -35,7 +35,7 @@ public class Chapter1Tests : SceneTest
     static void Flash(coldetect ghost, string tag = "flashlight1") => Engine.Trigger(ghost.gameObject, Tagged(tag));
 
     [Fact]
-    public void The_night_narrates_opens_the_door_sends_ghosts_and_is_won_at_360_seconds()
+    public void The_night_narrates_opens_the_door_sends_ghosts_and_is_won_at_360_seconds_fading_from_clear()
     {
         Chapter1();
         cor.enabled = din.enabled = kit.enabled = bro.enabled = false;
@@ -61,7 +61,10 @@ public class Chapter1Tests : SceneTest
         Assert.True(mobile.screenon);
         Assert.True(ai.showmessage.activeSelf);
         Assert.Equal("Oh noooooooooooooooooo", Shown(ai.words));
+        var fade = ai.fadeimg.GetComponent<Image>();
+        Assert.Equal(0f, fade.color.a);
         Engine.Run(4.6f);
+        Assert.InRange(fade.color.a, 1f, 1.4f);
         Assert.Equal(0, Pref("gamelvl"));
         Assert.Equal("result", Application.loadedLevelName);
     }
@@ -258,6 +261,8 @@ public class Chapter1Tests : SceneTest
         Engine.Frame();
         var icon = power.bicon.GetComponent<Image>();
         Assert.Same(power.iconimg[0], icon.sprite);
+        Assert.DoesNotContain(new[] { mobile.arrowup, mobile.arrowdown, mobile.confirmbtn, mobile.arrowleftbtn, mobile.arrowrrightbtn,
+            mobile.firebtn, mobile.surrenderbtn, mobile.changebulletbtn }, button => button.activeSelf);
         mobile.btnclick();
         Engine.Frame();
         Assert.True(mobile.minigame.activeSelf && mobile.arrowup.activeSelf && mobile.screenon);

@@ -37,6 +37,8 @@ public class LeverTests : SceneTest
         Lever<lever5>(out _);
         var l6 = Lever<lever6>(out var t6);
         Lever<lever7>(out _);
+        var l8 = Lever<lever8>(out var t8);
+        ai.L8col = t8.gameObject;
         WireAll();
         player = Tagged("Player");
         var l8col = ai.L8col.GetComponent<BoxCollider>();
@@ -45,6 +47,8 @@ public class LeverTests : SceneTest
         Assert.Equal("Am i dreaming??", ai.selftxt.text);
         Engine.Run(5f);
         Assert.Equal("So Weird... Where am i?", ai.selftxt.text);
+        Pull(t8, 1f);
+        Assert.Equal(2.25f, l8.transform.position.y);
 
         Pull(t1, 6.1f);
         Assert.True(l1.pullontop);
@@ -55,6 +59,9 @@ public class LeverTests : SceneTest
         Pull(t6, 6.1f);
         Assert.True(l8col.enabled);
         Assert.Equal("Lever Unlocked!", ai.Gametxt.text);
+        Pull(t8, 1f);
+        Assert.True(l8.transform.position.y > 2.25f);
+        Engine.Untrigger(t8.gameObject, player);
 
         float z = ai.spin.transform.eulerAngles.z;
         Engine.Frame();

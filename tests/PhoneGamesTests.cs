@@ -519,8 +519,10 @@ public class PhoneGamesTests : SceneTest
         Assert.Equal(0, Pref("Gwhiteballnum"));
     }
 
+    static int AdBalls() => Pref("awawhiteballnum") + Pref("awayellowballnum") + Pref("awaredballnum") + Pref("awapurpleballnum");
+
     [Fact]
-    public void A_finished_ad_gives_5_balls_of_a_drawn_colour_with_its_picture_until_5_ads()
+    public void A_finished_ad_gives_5_balls_of_a_drawn_colour_with_its_picture_until_5_ads_then_a_tap_gives_nothing()
     {
         var ad = Wired<RewardedAdsButton>();
         var button = ad.GetComponent<Button>();
@@ -534,17 +536,19 @@ public class PhoneGamesTests : SceneTest
         {
             Random.InitState(draws[colour]);
             Engine.Frame();
-            button.onClick.Invoke();
+            Engine.Click(button);
             Assert.Equal(5, Pref(colours[colour]));
             Assert.Same(ad.awardimgs[colour], award.sprite);
         }
         Engine.Frame();
         Assert.True(button.enabled);
-        button.onClick.Invoke();
+        Engine.Click(button);
         Engine.Frame();
-        Assert.Equal(25, Pref("awawhiteballnum") + Pref("awayellowballnum") + Pref("awaredballnum") + Pref("awapurpleballnum"));
+        Assert.Equal(25, AdBalls());
         Assert.False(button.enabled);
         Assert.Equal("That's enough!", Shown(ad.btntext));
+        Engine.Click(button);
+        Assert.Equal(25, AdBalls());
     }
 
     [Theory]
@@ -555,9 +559,9 @@ public class PhoneGamesTests : SceneTest
         var ad = Wired<RewardedAdsButton>();
         Engine.Frame();
         Monetization.outcome = outcome;
-        ad.GetComponent<Button>().onClick.Invoke();
+        Engine.Click(ad.GetComponent<Button>());
         Assert.Equal(says, Shown(ad.btntext));
         Assert.Equal("Try Again", Shown(ad.btntext1));
-        Assert.Equal(0, Pref("awawhiteballnum") + Pref("awayellowballnum") + Pref("awaredballnum") + Pref("awapurpleballnum"));
+        Assert.Equal(0, AdBalls());
     }
 }
