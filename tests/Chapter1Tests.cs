@@ -94,16 +94,30 @@ public class Chapter1Tests : SceneTest
     [Theory]
     [InlineData(1.1f, false)]
     [InlineData(0.5f, true)]
-    public void Only_a_full_second_of_looking_stops_the_brothers_scare(float look, bool scared)
+    public void Only_a_full_second_of_looking_stops_the_scare_of_a_brother_who_drew_41(float look, bool scared)
     {
         Chapter1();
         cor.enabled = din.enabled = kit.enabled = false;
+        Set(bro, "Rchoice", 41);
         Assert.True(Until(() => Bool(bro, "readytojs"), 300f));
         Engine.Collide(cam.gameObject, player);
         Engine.Run(look);
         Engine.Separate(cam.gameObject, player);
         Engine.Run(4.5f);
         Assert.Equal(scared, Bool(cam, "isbrojs"));
+    }
+
+    [Fact]
+    public void A_brother_about_to_scare_when_the_night_ends_is_sent_back_and_the_night_is_won()
+    {
+        Chapter1();
+        cor.enabled = din.enabled = kit.enabled = false;
+        Set(bro, "Rchoice", 35);
+        Set(ai, "GameT", 47f);
+        Engine.Run(56f);
+        Assert.False(Bool(cam, "isbrojs"));
+        Assert.Equal(0, Pref("gameover"));
+        Assert.Equal("result", Application.loadedLevelName);
     }
 
     [Fact]

@@ -26,7 +26,7 @@ public class Chapter2Tests : SceneTest
     {
         foreach (var level in new[] { "Ghitpointlvl", "Gpowerlvl", "Gsensitivitylvl" })
             PlayerPrefs.SetInt(level, 1);
-        PlayerPrefs.SetInt("whiteballnum", 3);
+        PlayerPrefs.SetInt("Gwhiteballnum", 3);
         Add<choosebullet>().enabled = false;
         jet = Add<ch2jetcontrol>();
         jet.transform.position = new Vector3(200, 5, 0);
@@ -107,7 +107,7 @@ public class Chapter2Tests : SceneTest
         Assert.True(jetmenu.isplayvs);
         Engine.Run(0.2f);
         Assert.False(jetmenu.isplayvs || jet.jetgame.activeSelf);
-        Assert.Equal(2, Pref("whiteballnum"));
+        Assert.Equal(2, Pref("Gwhiteballnum"));
         Engine.Frame();
         Assert.False(Bool(bro, "isplaygame"));
     }
@@ -143,9 +143,10 @@ public class Chapter2Tests : SceneTest
     [Theory]
     [InlineData(true, false)]
     [InlineData(false, true)]
-    public void Looking_at_the_brother_stops_his_scare(bool look, bool scared)
+    public void Looking_at_the_brother_who_drew_41_stops_his_scare(bool look, bool scared)
     {
         Brother();
+        Set(bro, "Rchoice", 41);
         Assert.True(Until(() => Bool(bro, "isreadytojs"), 200f));
         if (look) cam.lookbro();
         Engine.Run(2.3f);
@@ -180,10 +181,11 @@ public class Chapter2Tests : SceneTest
     }
 
     [Fact]
-    public void The_mother_peeking_at_a_dark_phone_looks_away_without_a_clap()
+    public void The_mother_who_drew_41_peeks_at_a_dark_phone_and_looks_away_without_a_clap()
     {
         var mother = Mother(false);
-        Assert.True(Until(() => Bool(mother, "lookatplayer") || Bool(mother, "peek"), 300f));
+        Set(mother, "Rchoice", 41);
+        Assert.True(Until(() => Bool(mother, "peek"), 6f));
         Engine.Run(10f);
         Assert.False(Bool(mother.camanim, "monclap"));
         Assert.False(Bool(mother, "lookatplayer") || Bool(mother, "peek"));

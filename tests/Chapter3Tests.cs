@@ -305,7 +305,7 @@ public class Chapter3Tests : SceneTest
         Assert.False(Bool(curtain.curtain, "openleft"));
     }
 
-    // The seed fixes where he waits: 14 behind the bath curtain, 2 behind the back curtain.
+    // The seed fixes where he waits: 14 behind the bath curtain, 2 behind the back curtain, 1 nowhere (he leaves).
     ch31bro Brother31(int seed)
     {
         Random.InitState(seed);
@@ -336,6 +336,16 @@ public class Chapter3Tests : SceneTest
         Engine.Run(2f);
         Assert.Equal((4, 1), (Pref("gamelvl"), Pref("gameover")));
         Assert.Equal("mainpage", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void The_shower_brother_who_left_on_his_own_peeks_again_on_his_next_visit()
+    {
+        var bro = Brother31(1);
+        Assert.True(Until(() => ai31.brocor, 5f));
+        Assert.True(Until(() => !ai31.brocor, 15f));
+        Assert.False(bro.brojs.activeSelf);
+        Assert.True(Until(() => Bool(bro, "peek"), 60f));
     }
 
     [Fact]

@@ -104,8 +104,8 @@ public class PhoneGamesTests : SceneTest
         WireAll();
         foreach (var panel in new[] { jet.gameObject, shop.gameObject, upgrade.gameObject, sell.gameObject, ballgame, missiongame, vsgame })
             panel.SetActive(false);
-        // Bosses 1 and 2 start shown, and missionAI hides them while their mission starts.
-        foreach (var unused in new[] { 2, 3, 4, 5 }) bosses[unused].gameObject.SetActive(false);
+        // Boss 1 starts shown, and missionAI hides it while its mission starts; the others start hidden.
+        foreach (var unused in new[] { 1, 2, 3, 4, 5 }) bosses[unused].gameObject.SetActive(false);
         Engine.Frame();
     }
 
@@ -307,6 +307,30 @@ public class PhoneGamesTests : SceneTest
     }
 
     [Fact]
+    public void After_mission_1_is_won_mission_2_shows_the_balls_left_and_meets_boss_2_after_its_obstacles()
+    {
+        PlayerPrefs.SetInt("whiteballnum", 3);
+        FreshSaveWithLevel1();
+        Open(jet);
+        Choose(jet, 0);
+        Engine.Run(42.1f);
+        Assert.False(bosses[1].gameObject.activeSelf);
+        Hit(boss1.gameObject, "playerbullet", 20);
+        Engine.Run(2.2f);
+        Open(sell);
+        Choose(sell, 0);
+        sell.gameObject.SetActive(false);
+        Open(jet);
+        Choose(jet, 0);
+        Assert.Equal("Mission 2", Shown(mission.missiontxt));
+        Assert.Equal("X2", Shown(mischoose.whitet));
+        Engine.Run(41.5f);
+        Assert.Equal("", Shown(mission.wingame));
+        Engine.Run(1f);
+        Assert.True(bosses[1].gameObject.activeSelf);
+    }
+
+    [Fact]
     public void A_mission_lost_at_0_HP_keeps_the_balls_left_and_returns_to_the_menu()
     {
         PlayerPrefs.SetInt("yellowballnum", 3);
@@ -436,12 +460,13 @@ public class PhoneGamesTests : SceneTest
     }
 
     [Theory]
-    [InlineData(2, 160f, 15)]
-    [InlineData(5, 200f, 20)]
-    public void Each_VS_win_moves_the_enemy_to_its_next_levels_HP_and_shot_power(int level, float hp, int power)
+    [InlineData(2, 140f, 160f, 15)]
+    [InlineData(5, 160f, 200f, 20)]
+    public void A_VS_fight_starts_at_the_saved_levels_HP_and_a_win_moves_the_enemy_to_the_next_levels(int level, float first, float hp, int power)
     {
         PlayerPrefs.SetInt("enemylvl", level);
         StartVS();
+        Assert.Equal(first, vs.enemyhp);
         vs.enemyhp = 0;
         Engine.Run(2.2f);
         Assert.Equal(level + 1, Pref("Genemylvl"));

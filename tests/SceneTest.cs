@@ -44,4 +44,8 @@ public abstract class SceneTest
     }
 
     protected static int Pref(string key) => PlayerPrefs.GetInt(key);
+
+    // Sets what a script keeps to itself: a random draw it made, or its own clock.
+    protected static void Set(object script, string field, object value) =>
+        script.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(script, value);
 }

@@ -69,10 +69,10 @@ private bool loseplay = true;
 
        if(playernewgame == true)
        {
-           whitenum = PlayerPrefs.GetInt("whiteballnum");
-           yellownum = PlayerPrefs.GetInt("yellowballnum");
-           rednum = PlayerPrefs.GetInt("redballnum");
-           purplenum = PlayerPrefs.GetInt("purpleballnum");
+           whitenum = PlayerPrefs.GetInt("Gwhiteballnum");
+           yellownum = PlayerPrefs.GetInt("Gyellowballnum");
+           rednum = PlayerPrefs.GetInt("Gredballnum");
+           purplenum = PlayerPrefs.GetInt("Gpurpleballnum");
            hplvl = PlayerPrefs.GetInt("Ghitpointlvl");
            senlvl = PlayerPrefs.GetInt("Gsensitivitylvl");
            hp();
@@ -85,10 +85,10 @@ private bool loseplay = true;
            quittimer += Time.deltaTime;
              if(quittimer >=2)
               {
-                   PlayerPrefs.SetInt("whiteballnum",whitenum);
-                   PlayerPrefs.SetInt("yellowballnum",yellownum);
-                   PlayerPrefs.SetInt("redballnum",rednum);
-                   PlayerPrefs.SetInt("purpleballnum",purplenum);
+                   PlayerPrefs.SetInt("Gwhiteballnum",whitenum);
+                   PlayerPrefs.SetInt("Gyellowballnum",yellownum);
+                   PlayerPrefs.SetInt("Gredballnum",rednum);
+                   PlayerPrefs.SetInt("Gpurpleballnum",purplenum);
                    ch2bro.noplayvs = true;
                    jetmcon.isplayvs = false;
                    losetimer = 0;
@@ -145,10 +145,10 @@ private bool loseplay = true;
          if(losetimer > 2)
          {
             gameovertxt.text = string.Empty;
-            PlayerPrefs.SetInt("whiteballnum",whitenum);
-            PlayerPrefs.SetInt("yellowballnum",yellownum);
-            PlayerPrefs.SetInt("redballnum",rednum);
-            PlayerPrefs.SetInt("purpleballnum",purplenum);
+            PlayerPrefs.SetInt("Gwhiteballnum",whitenum);
+            PlayerPrefs.SetInt("Gyellowballnum",yellownum);
+            PlayerPrefs.SetInt("Gredballnum",rednum);
+            PlayerPrefs.SetInt("Gpurpleballnum",purplenum);
             jetscr.newgame = true;
             playernewgame = true;
             backtomenu.SetActive(true);

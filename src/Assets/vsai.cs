@@ -93,8 +93,8 @@ public class vsai : MonoBehaviour {
 
         if(newgame)
         {
-            enemyailvl();
             enemylvl = PlayerPrefs.GetInt("Genemylvl");
+            enemyailvl();
             enemyhp = enemylvlhp;
             newgame = false;
         }

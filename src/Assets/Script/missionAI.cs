@@ -18,7 +18,7 @@ public class missionAI : MonoBehaviour {
     public jetcontrolmis playerjet;
 	public menucontrol menucon;
 	public GameObject arrowleftbtn,arrowrrightbtn,firebtn,choosebbtn,pausebtn;
-	public choosebullet choosebscr;
+	public mischoosebullet choosebscr;
 	public bool newgame = true;
 
     public GameObject[] obstacles = new GameObject[2];

@@ -67,7 +67,7 @@ public class brother : MonoBehaviour {
 			pressT += Time.deltaTime;	
 		}
 
-		if (!cc.islookingbro){	
+		if (!cc.islookingbro && !ch1scr.timeup){	
 			pressT = 0;	
 		}
 
@@ -156,7 +156,7 @@ public class brother : MonoBehaviour {
 
 				}
 
-				else if(Rchoice >= 30 && Rchoice <= 40 ) {
+				else if(Rchoice >= 30 && Rchoice <= 41 ) {
 					readytojstimer += Time.deltaTime;
 					anim.SetBool("readytojs", true);	
 					if(readytojstimer >= 4.5f && pressT<1){

@@ -206,7 +206,7 @@ public class ch2brother : MonoBehaviour {
 					playtimer = 0;
 				}
 			}
-			else if (Rchoice >= 30 && Rchoice <=40)
+			else if (Rchoice >= 30 && Rchoice <=41)
 			{
 				readytojstimer +=Time.deltaTime;
 				anim.SetBool("istrytojs",true);

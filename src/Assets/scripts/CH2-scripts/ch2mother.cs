@@ -124,7 +124,7 @@ public class ch2mother : MonoBehaviour {
 				animstart=false;
 			}	
 		}
-		else if(Rchoice>=30 && Rchoice<=40){
+		else if(Rchoice>=30 && Rchoice<=41){
 			peektimer+=Time.deltaTime;
 			anim.SetBool("peek",true);
 			if(mcon.screenon){

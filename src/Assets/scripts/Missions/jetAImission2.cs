@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class jetAImission2 : MonoBehaviour
 {
     public GameObject[] enemybullet = new GameObject[3];
-    public float enemyhp;
+    public float enemyhp = 120;
     public GameObject playerjet;
     public jetcontrolmis jetc;
     private float minpos;

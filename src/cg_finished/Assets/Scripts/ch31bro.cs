@@ -397,6 +397,8 @@ if(AI.brocor == false){
 
 	AI.bropos = 0;
 
+	broprejsran = 0;
+
 	}
 
 
