@@ -37,10 +37,15 @@ public class Chapter2Tests : SceneTest
         shot.tag = "playerbullet";
         shot.AddComponent<bulletmovement>();
         for (int i = 0; i < jet.bullet.Length; i++) jet.bullet[i] = shot;
-        var enemyshot = Engine.Prefab("enemyshot");
-        enemyshot.tag = "enemybullet";
-        enemyshot.AddComponent<emenywhiteb>();
-        for (int i = 0; i < enemy.enemybullet.Length; i++) enemy.enemybullet[i] = enemyshot;
+        Spawned.kinds = "";
+        for (int i = 0; i < enemy.enemybullet.Length; i++)
+        {
+            // One shot of each type, told apart by the letter after "enemy": w, y, r, p.
+            var enemyshot = enemy.enemybullet[i] = Engine.Prefab("enemy" + "wyrp"[i]);
+            enemyshot.tag = "enemybullet";
+            enemyshot.AddComponent<emenywhiteb>();
+            enemyshot.AddComponent<Spawned>();
+        }
         Brother();
         jetmenu.isplayvs = true;
     }
@@ -79,6 +84,13 @@ public class Chapter2Tests : SceneTest
         Engine.Run(0.6f);
         Engine.Collide(GameObject.FindWithTag("enemybullet"), jet.gameObject);
         Assert.Equal(90f, jet.playerhp);
+        for (int frame = 0; frame < 500; frame++)
+        {
+            jet.transform.position = new Vector3(enemy.transform.position.x, 5, 0);
+            Engine.Frame();
+        }
+        Assert.Matches("^(w|yyy)+$", Spawned.kinds);
+        jet.transform.position = new Vector3(200, 5, 0);
         Engine.Axis("Mouse ScrollWheel", -1);
         Engine.Frame();
         Assert.Equal(201.5f, jet.transform.position.x);

@@ -33,16 +33,18 @@ public class FlowTests : SceneTest
         Assert.Equal("loading", Application.loadedLevelName);
     }
 
-    [Fact]
-    public void Loading_screen_shows_the_chapter_memory_and_holds_the_chapter_until_8_seconds()
+    [Theory]
+    [InlineData(3, 2, "ch3")]
+    [InlineData(2, 1, "ch2")]
+    public void Loading_screen_shows_the_chapter_memory_and_holds_the_chapter_until_8_seconds(int level, int memory, string chapter)
     {
-        PlayerPrefs.SetInt("gamelvl", 3);
+        PlayerPrefs.SetInt("gamelvl", level);
         var loading = Wired<missioncontrol>();
         var font = Add<loadfont>().GetComponent<Text>();
         var img = loading.GetComponent<Image>();
         img.color = new Color(1, 1, 1, 0);
         Engine.Frame();
-        Assert.Same(loading.memories[2], img.sprite);
+        Assert.Same(loading.memories[memory], img.sprite);
         Assert.Equal("Loading.", font.text);
         Engine.Run(0.6f);
         Assert.Equal("Loading..", font.text);
@@ -55,7 +57,7 @@ public class FlowTests : SceneTest
         Assert.True(img.color.a < faded);
         Assert.Equal("", Application.loadedLevelName);
         Engine.Run(0.2f);
-        Assert.Equal("ch3", Application.loadedLevelName);
+        Assert.Equal(chapter, Application.loadedLevelName);
     }
 
     [Fact]

@@ -3,11 +3,12 @@ using UnityEngine.Monetization;
 using UnityEngine.UI;
 using Xunit;
 
-// Counts the copies of a template that join the scene.
+// Counts the copies of a template that join the scene, and keeps the sixth letter of each one's name (its shot type).
 public class Spawned : MonoBehaviour
 {
     public static int count;
-    void Start() => count++;
+    public static string kinds = "";
+    void Start() { count++; kinds += gameObject.name[5]; }
 }
 
 // Jobs 16-21: the phone's games, each menu script on the panel it shows and hides.
@@ -47,6 +48,7 @@ public class PhoneGamesTests : SceneTest
     void Phone()
     {
         Spawned.count = 0;
+        Spawned.kinds = "";
         menu = Add<menucontrol>();
         jet = Add<jetmenucontrol>();
         shop = Add<shopmenucontrol>();
@@ -72,10 +74,10 @@ public class PhoneGamesTests : SceneTest
             boss.transform.position = new Vector3(200, 45, 0);
         }
 
-        menu.mainmenu = menu.gameObject;
+        menu.mainmenu = shop.mainmenu = menu.gameObject;
         menu.ballgame = plate.ballgame = ballgame;
         menu.jetfight = jet.jetmenu = jet.gameObject;
-        menu.shop = shop.mainmenu = shop.shopmenu = upgrade.backtoshop = sell.backtoshop = shop.gameObject;
+        menu.shop = shop.shopmenu = upgrade.backtoshop = sell.backtoshop = shop.gameObject;
         shop.buy = upgrade.upgrademenu = upgrade.gameObject;
         shop.sell = sell.sellmenu = sell.gameObject;
         jet.mission = mission.jetgame = misjet.jetgame = missiongame;
@@ -397,6 +399,16 @@ public class PhoneGamesTests : SceneTest
             }, 15f));
             boss.gameObject.SetActive(false);
         }
+        // Boss 5 draws the next type as it fires; each shot keeps its own: w, yy, rrrr or pppp.
+        Engine.Run(1.5f);
+        Spawned.kinds = "";
+        bosses[4].gameObject.SetActive(true);
+        for (int frame = 0; frame < 1000; frame++)
+        {
+            missiongame.transform.position = bosses[4].transform.position;
+            Engine.Frame();
+        }
+        Assert.Matches("^(w|yy|rrrr|pppp)+$", Spawned.kinds);
     }
 
     [Fact]
@@ -435,6 +447,13 @@ public class PhoneGamesTests : SceneTest
         Assert.Equal(10, vs.shootpower);
         Engine.Run(0.6f);
         Assert.NotNull(GameObject.FindWithTag("enemybullet"));
+        // Each shot keeps the type it was fired with: one white or three yellow, while the level redraws the type.
+        for (int frame = 0; frame < 500; frame++)
+        {
+            vsgame.transform.position = vs.transform.position;
+            Engine.Frame();
+        }
+        Assert.Matches("^(w|yyy)+$", Spawned.kinds);
         Hit(vsgame, "enemybullet");
         Assert.Equal(90f, vsjet.playerhp);
 
@@ -574,6 +593,22 @@ public class PhoneGamesTests : SceneTest
         Assert.Equal("That's enough!", Shown(ad.btntext));
         Engine.Click(button);
         Assert.Equal(25, AdBalls());
+    }
+
+    [Fact]
+    public void Balls_won_from_ads_are_kept_through_a_restart_and_reach_the_game()
+    {
+        var ad = Wired<RewardedAdsButton>();
+        Engine.Frame();
+        Engine.Click(ad.GetComponent<Button>());
+        Engine.Click(ad.GetComponent<Button>());
+        // The app starts again: the scene is gone, the prefs stay.
+        Application.LoadLevel("ch1");
+        Engine.Frame();
+        Add<gamesaver>();
+        Wired<RewardedAdsButton>();
+        Engine.Frame();
+        Assert.Equal(10, Pref("Gwhiteballnum") + Pref("Gyellowballnum") + Pref("Gredballnum") + Pref("Gpurpleballnum"));
     }
 
     [Theory]

@@ -188,6 +188,7 @@ public class RewardedAdsButton : MonoBehaviour
             }
 
             
+            PlayerPrefs.SetInt("adsnum", adsnum);
         }
         else if (result == ShowResult.Skipped)
         {

@@ -121,7 +121,7 @@ public class ch2vsai : MonoBehaviour {
                 shootingT += Time.deltaTime;
                 if (shootingT > shoott)
                 {
-                    StartCoroutine(bulletshoot());
+                    StartCoroutine(bulletshoot(bullettype));
                     shootingT = 0;
                 }
             }
@@ -159,7 +159,7 @@ public class ch2vsai : MonoBehaviour {
         }     
     }
 
-    IEnumerator bulletshoot()
+    IEnumerator bulletshoot(int bullettype)
     {
         if(bullettype == 0)
         {

@@ -90,7 +90,7 @@ public class missioncontrol : MonoBehaviour
         }
         if (getlvl == 2)
         {
-            loadingOp = Application.LoadLevelAsync("ch1");
+            loadingOp = Application.LoadLevelAsync("ch2");
         }
         if (getlvl == 3)
         {

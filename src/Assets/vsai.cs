@@ -126,7 +126,7 @@ public class vsai : MonoBehaviour {
                 shootingT += Time.deltaTime;
                 if (shootingT > shoott)
                 {
-                    StartCoroutine(bulletshoot());
+                    StartCoroutine(bulletshoot(bullettype));
                     shootingT = 0;
                 }
             }
@@ -174,7 +174,7 @@ public class vsai : MonoBehaviour {
         }     
     }
 
-    IEnumerator bulletshoot()
+    IEnumerator bulletshoot(int bullettype)
     {
         if(bullettype == 0)
         {

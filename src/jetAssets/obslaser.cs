@@ -18,6 +18,7 @@ public class obslaser : MonoBehaviour {
 		if (iscol == true) {
 			np.SetTexture("_MainTex", imgs[1]);
 			aud.Play();
+			iscol = false;
 		}
 		if (jetcon.playerhp <= 0f) {
 			aud.Stop ();

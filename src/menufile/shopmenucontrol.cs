@@ -76,7 +76,7 @@ public class shopmenucontrol : MonoBehaviour {
 			backtomenu.SetActive(true);
 			menucon.x=0;
 			menucon.isenter=false;
-			mainmenu.SetActive(false);
+			shopmenu.SetActive(false);
 		}
 	}
 	public void arrowup(){

@@ -156,7 +156,7 @@ public class jetAImission5 : MonoBehaviour
                     {
                         if (transform.position.y > 35)
                         {
-                            StartCoroutine(bulletshoot());
+                            StartCoroutine(bulletshoot(bullettype));
                             bullettype = Random.Range(0, 3);
                             shootingT = 0;
                         }
@@ -170,7 +170,7 @@ public class jetAImission5 : MonoBehaviour
         }
     }
 
-    IEnumerator bulletshoot()
+    IEnumerator bulletshoot(int bullettype)
     {
         if (bullettype == 0)
         {
