@@ -74,8 +74,10 @@ namespace UnityEngine
             g.gone = true;
             scene.Remove(g);
             scripts.RemoveAll(m => m.go == g);
-            routines.RemoveAll(r => r.owner.go == g);
+            StopRoutines(g);
         }
+
+        internal static void StopRoutines(GameObject g) => routines.RemoveAll(r => r.owner.go == g);
 
         internal static void StartRoutine(MonoBehaviour owner, IEnumerator body)
         {

@@ -43,7 +43,12 @@ namespace UnityEngine
         }
 
         public bool activeSelf => active;
-        public void SetActive(bool value) => active = value;
+        // As in Unity, switching an object off stops its coroutines.
+        public void SetActive(bool value)
+        {
+            active = value;
+            if (!value) Engine.StopRoutines(this);
+        }
 
         internal void Attach(Component c)
         {

@@ -37,7 +37,6 @@ public class Chapter2Tests : SceneTest
         shot.tag = "playerbullet";
         shot.AddComponent<bulletmovement>();
         for (int i = 0; i < jet.bullet.Length; i++) jet.bullet[i] = shot;
-        Spawned.kinds = "";
         for (int i = 0; i < enemy.enemybullet.Length; i++)
         {
             // One shot of each type, told apart by the letter after "enemy": w, y, r, p.

@@ -47,8 +47,6 @@ public class PhoneGamesTests : SceneTest
 
     void Phone()
     {
-        Spawned.count = 0;
-        Spawned.kinds = "";
         menu = Add<menucontrol>();
         jet = Add<jetmenucontrol>();
         shop = Add<shopmenucontrol>();
@@ -400,7 +398,6 @@ public class PhoneGamesTests : SceneTest
             boss.gameObject.SetActive(false);
         }
         // Boss 5 draws the next type as it fires; each shot keeps its own: w, yy, rrrr or pppp.
-        Engine.Run(1.5f);
         Spawned.kinds = "";
         bosses[4].gameObject.SetActive(true);
         for (int frame = 0; frame < 1000; frame++)

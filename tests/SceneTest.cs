@@ -12,6 +12,8 @@ public abstract class SceneTest
     {
         Engine.Reset();
         Random.InitState(1);
+        Spawned.count = 0;
+        Spawned.kinds = "";
     }
 
     readonly System.Collections.Generic.List<MonoBehaviour> added = new System.Collections.Generic.List<MonoBehaviour>();
