@@ -13,10 +13,10 @@ public class obslaser : MonoBehaviour {
 		aud = GameObject.FindWithTag ("obselec").GetComponent<AudioSource> ();
 	}
 	void FixedUpdate () {
-		Renderer bullettexture = GetComponent<Renderer> ();
-		Material np = bullettexture.material;
+		Renderer rend = GetComponent<Renderer> ();
+		Material mat = rend.material;
 		if (iscol == true) {
-			np.SetTexture("_MainTex", imgs[1]);
+			mat.SetTexture("_MainTex", imgs[1]);
 			aud.Play();
 			iscol = false;
 		}

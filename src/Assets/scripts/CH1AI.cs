@@ -82,7 +82,7 @@ public class CH1AI : MonoBehaviour {
 	void FixedUpdate () {
 	
 		int rgpos = Random.Range(0, 1);
-		int rbor = Random.Range(1, 4);
+		int ranghostpos = Random.Range(1, 4);
 	
 		if (newgame) {
 			loadingOp = Application.LoadLevelAsync ("mainpage");
@@ -126,7 +126,7 @@ public class CH1AI : MonoBehaviour {
 			{
 				rantime1 = Random.Range(40, 55);
 				isenabled = true;
-				ghostpos = rbor;
+				ghostpos = ranghostpos;
 				JStimer = 0;
 			}
 
@@ -138,7 +138,7 @@ public class CH1AI : MonoBehaviour {
 			{
 				rantime2 = Random.Range(30, 40);
 				isenabled = true;
-				ghostpos = rbor;
+				ghostpos = ranghostpos;
 				JStimer1 = 0;
 			}
 				
@@ -150,7 +150,7 @@ public class CH1AI : MonoBehaviour {
 				{
 					rantime3 = Random.Range(25, 35);
 					isenabled = true;
-					ghostpos = rbor;
+					ghostpos = ranghostpos;
 					JStimer2 = 0;
 				}
 				

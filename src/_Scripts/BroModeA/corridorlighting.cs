@@ -22,9 +22,9 @@ public class corridorlighting : MonoBehaviour {
 
 			if (lighttimer > 0.1f)
 			{
-				float randint = Random.Range(0.01f,0.05f);
-				RanNum = randint;
-				thislight.intensity = randint;
+				float ranintensity = Random.Range(0.01f,0.05f);
+				RanNum = ranintensity;
+				thislight.intensity = ranintensity;
 				lighttimer=0;
 			}
 		}

@@ -5,7 +5,7 @@ public class ch2mother : MonoBehaviour {
 	
 	private int peakm=0,readytojs=0;//peek mother
 	
-	private float timer=0.0f,watchtctimer=0.0f,peekmtimer=0.0f,peektimer=0.0f;
+	private float timer=0.0f,watchtvtimer=0.0f,peekmtimer=0.0f,peektimer=0.0f;
 	private Animator anim;
 	private bool timeup=false;
 	private bool animstart=false;
@@ -66,13 +66,13 @@ public class ch2mother : MonoBehaviour {
 	if(animstart){
 
 		if(Rchoice<=20){
-		watchtctimer+=Time.deltaTime;
+		watchtvtimer+=Time.deltaTime;
 		anim.SetBool("watchtv",true);
-			if(watchtctimer>=20f){
+			if(watchtvtimer>=20f){
 			anim.SetBool("watchtv",false);
 			Rpeektimer=Random.Range(15,30);
 			Rchoice=Random.Range(0,42);
-			watchtctimer=0f;
+			watchtvtimer=0f;
 			timer=0f;
 			timeup=false;
 			animstart=false;
@@ -92,7 +92,7 @@ public class ch2mother : MonoBehaviour {
 				Canim.SetBool("monclap",true);
 				Rpeektimer=Random.Range(15,30);
 				peekmtimer=0f;
-				watchtctimer=0f;
+				watchtvtimer=0f;
 				handuptimer=3f;
 				backtomenu=true;
 				timeup=false;
@@ -135,7 +135,7 @@ public class ch2mother : MonoBehaviour {
 					Canim.SetBool("monjs",true);
 					Rpeektimer=Random.Range(15,30);
 					peekmtimer=0f;
-					watchtctimer=0f;
+					watchtvtimer=0f;
 					holdpeektimer=3f;
 					backtomenu=true;
 					timeup=false;

@@ -15,8 +15,8 @@ public class bathroomlighting : MonoBehaviour {
 	}
 	
 	void Update () {
-        var em = GetComponent<Renderer>();
-        Material mat = em.material;
+        Renderer render = GetComponent<Renderer>();
+        Material mat = render.material;
 
         if (gameai.lightoff == true)
         {

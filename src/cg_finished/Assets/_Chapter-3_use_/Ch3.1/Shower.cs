@@ -43,7 +43,7 @@ private UnityStandardAssets.ImageEffects.DepthOfFieldDeprecated deffect;
 
 
 	ParticleSystem.MainModule steammain = steamP.main;
-	ParticleSystem.MainModule shwomain = showerP.main;
+	ParticleSystem.MainModule showermain = showerP.main;
 
 	if(num == 1)
 	{
@@ -68,11 +68,11 @@ private UnityStandardAssets.ImageEffects.DepthOfFieldDeprecated deffect;
 
 	if(AI.lightoff)
 	{
-	shwomain.startColor = new Color(1,1,1,0.3f);
+	showermain.startColor = new Color(1,1,1,0.3f);
 	}
 	else
 	{
-	shwomain.startColor = new Color(1,1,1,0.8f);
+	showermain.startColor = new Color(1,1,1,0.8f);
 	}
 
 
