@@ -134,7 +134,6 @@ private bool loseplay = true;
            ch2bro.noplayvs = true;
            jetmcon.isplayvs = false;
            losetimer += Time.deltaTime;
-           jetscr.enemyhp = jetscr.enemyhp;
           if(loseplay == true)
           {
               audlose.Play();

@@ -136,7 +136,6 @@ public class ch2vsai : MonoBehaviour {
             losetimer += Time.deltaTime;
             ch2bro.noplayvs = true;
             jetmcon.isplayvs = false;
-            jetc.playerhp = jetc.playerhp;
             wintxt.text = "YEAH~!";
 
             if(losetimer>2)

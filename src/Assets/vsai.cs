@@ -139,7 +139,6 @@ public class vsai : MonoBehaviour {
         if (enemyhp<=0)
         {
             losetimer += Time.deltaTime;
-            jetc.playerhp = jetc.playerhp;
             wintxt.text = "YEAH~!";
 
             if(losetimer>2)

@@ -29,10 +29,6 @@ public class phonepower : MonoBehaviour {
 		{
 			screenontimer +=Time.deltaTime;
 		}
-		else
-		{
-			screenontimer = screenontimer;
-		}
 
 		if (screenontimer>15){
 			power--;

@@ -70,10 +70,6 @@ public class phonetimenpower : MonoBehaviour {
 		{
 			screenontimer +=Time.deltaTime;
 		}
-		else
-		{
-			screenontimer = screenontimer;
-		}
 		
 		if (screenontimer>15){
 			power--;

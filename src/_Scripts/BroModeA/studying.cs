@@ -18,10 +18,6 @@ public class studying : MonoBehaviour {
 		if (mobilecon.screenon == false){
 			studytimer +=Time.deltaTime;
 		}
-		else
-		{
-			studytimer = studytimer;
-		}
 		
 		if (studytimer>10){
 			studyprogress+=1;
