@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 6-15: chapter 1, laid out as its scene would be (example/Chapter1Scene.cs, shared with the example).
+// Chapter 1, laid out as its scene would be (example/Chapter1Scene.cs, shared with the example).
 public class Chapter1Tests : SceneTest
 {
     Chapter1Scene scene;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 22-25: chapter 2, the brother plays, the mother watches.
+// Chapter 2: the brother plays, the mother watches.
 public class Chapter2Tests : SceneTest
 {
     ch2brother bro;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 26-33: chapter 3 on the toilet and chapter 3.1 in the shower.
+// Chapter 3 on the toilet and chapter 3.1 in the shower.
 public class Chapter3Tests : SceneTest
 {
     CH3AI ai;

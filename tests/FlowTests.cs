@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1-5: the flow between levels and the checkpoint.
+// The flow between levels and the checkpoint.
 public class FlowTests : SceneTest
 {
     [Fact]

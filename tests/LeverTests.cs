@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
-// Jobs 34-36: the lever level, the player entering triggers as the host reports.
+// The lever level, the player entering triggers as the host reports.
 public class LeverTests : SceneTest
 {
     GameObject player;

@@ -11,7 +11,7 @@ public class Spawned : MonoBehaviour
     void Start() { count++; kinds += gameObject.name[5]; }
 }
 
-// Jobs 16-21: the phone's games, each menu script on the panel it shows and hides.
+// The phone's games, each menu script on the panel it shows and hides.
 public class PhoneGamesTests : SceneTest
 {
     menucontrol menu;
