@@ -108,6 +108,17 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
+    public void A_brother_peeking_at_the_phone_can_go_back_by_himself()
+    {
+        Chapter1();
+        cor.enabled = din.enabled = kit.enabled = false;
+        Set(bro, "Rchoice", 25);
+        Assert.True(Until(() => Bool(bro, "peakm"), 300f));
+        Engine.Run(10.1f);
+        Assert.False(Bool(bro, "peakm") || Bool(cam, "isbrojs"));
+    }
+
+    [Fact]
     public void A_brother_about_to_scare_when_the_night_ends_is_sent_back_and_the_night_is_won()
     {
         Chapter1();
@@ -244,6 +255,9 @@ public class Chapter1Tests : SceneTest
         Engine.Release(KeyCode.F);
         Engine.Frame();
         Assert.True(key.lvl3.activeSelf && key.powercost);
+        other.power = 0;
+        Engine.Frame();
+        Assert.False(key.lvl3.activeSelf || key.GetComponent<Light>().enabled);
 
         var self = Wired<ch2selflighting>();
         Engine.Frame();

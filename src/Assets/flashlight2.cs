@@ -169,5 +169,18 @@ public class flashlight2 : MonoBehaviour
             }
 
         }
+
+        if(ppower.power <= 0)
+        {
+            thislight.spotAngle = 50f;
+            thislight.intensity = 0f;
+            Presstime = 0f;
+            thislight.enabled = false;
+            lvl1.SetActive(false);
+            lvl2.SetActive(false);
+            lvl3.SetActive(false);
+            lvl4.SetActive(false);
+            lvl5.SetActive(false);
+        }
     }
 }

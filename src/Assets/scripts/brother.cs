@@ -120,7 +120,7 @@ public class brother : MonoBehaviour {
 				else if (Rchoice > 20 && Rchoice < 30) {
 						
 						peekmtimer += Time.deltaTime; 
-						if(peekmtimer <0.1f) {peekmran = Random.Range(4,7);}
+						if(peekmtimer <0.1f) {peekmran = Random.Range(0,7);}
 						anim.SetBool("peakm", true);	
 						
 						
