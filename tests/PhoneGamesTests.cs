@@ -215,6 +215,20 @@ public class PhoneGamesTests : SceneTest
     }
 
     [Fact]
+    public void Holding_confirm_on_the_locked_VS_plays_the_wrong_sound_once()
+    {
+        Phone();
+        PlayerPrefs.SetInt("gamelvl", 1);
+        Open(jet);
+        jet.x = 1;
+        jet.confirm();
+        Engine.Frame();
+        jet.wrong.GetComponent<AudioSource>().Stop();
+        Engine.Frame();
+        Assert.False(Playing(jet.wrong));
+    }
+
+    [Fact]
     public void Ball_catch_makes_balls_counts_the_plates_colour_and_ends_at_0_lives()
     {
         PlayerPrefs.SetInt("Gwhiteballnum", 4);
@@ -339,7 +353,8 @@ public class PhoneGamesTests : SceneTest
         mischoose.nextbullet();
         Engine.Frame();
         misjet.openfire();
-        Engine.Frame();
+        misjet.isquiting();
+        Engine.Run(1.5f);
         Hit(missiongame, "enemylaser", 10);
         Engine.Frame();
         Assert.Equal("YOU LOSE", Shown(misjet.gameover));
@@ -347,6 +362,11 @@ public class PhoneGamesTests : SceneTest
         Assert.Equal(2, Pref("Gyellowballnum"));
         Assert.False(missiongame.activeSelf);
         Assert.True(menu.gameObject.activeSelf);
+        // The next mission's quit counts down from the start.
+        Open(misjet);
+        misjet.isquiting();
+        Engine.Frame();
+        Assert.Equal("3", Shown(misjet.quitcounter));
     }
 
     [Theory]
@@ -406,6 +426,31 @@ public class PhoneGamesTests : SceneTest
             Engine.Frame();
         }
         Assert.Matches("^(w|yy|rrrr|pppp)+$", Spawned.kinds);
+        Assert.Contains("pppp", Spawned.kinds);
+        bosses[4].gameObject.SetActive(false);
+
+        // Boss 2 fires its burst one shot at a time.
+        Spawned.count = 0;
+        bosses[1].gameObject.SetActive(true);
+        Assert.True(Until(() =>
+        {
+            missiongame.transform.position = bosses[1].transform.position;
+            return Spawned.count > 0;
+        }, 5f));
+        Assert.Equal(1, Spawned.count);
+    }
+
+    [Fact]
+    public void Boss_4_hides_with_its_bars_once_its_drawn_wait_is_over()
+    {
+        PlayerPrefs.SetInt("Ghitpointlvl", 1);
+        Phone();
+        Open(misjet);
+        var boss4 = (jetAImission4)bosses[3];
+        Set(boss4, "ranshootT", 2);
+        Open(boss4);
+        Engine.Run(3f);
+        Assert.Equal(0f, boss4.redbar.GetComponent<Image>().color.a);
     }
 
     [Fact]
@@ -467,12 +512,20 @@ public class PhoneGamesTests : SceneTest
     public void Jet_VS_lost_at_0_HP_returns_to_the_menu()
     {
         StartVS();
+        vsjet.isquiting();
+        Engine.Run(1.5f);
         Hit(vsgame, "enemybullet", 10);
         Engine.Frame();
         Assert.Equal("YOU LOSE", Shown(vsjet.gameover));
         Engine.Run(2.1f);
         Assert.False(vsgame.activeSelf);
         Assert.True(menu.gameObject.activeSelf);
+        // The next fight's quit counts down from the start.
+        Open(jet);
+        Choose(jet, 1);
+        vsjet.isquiting();
+        Engine.Frame();
+        Assert.Equal("3", Shown(vsjet.quitcounter));
     }
 
     [Theory]

@@ -108,6 +108,7 @@ public class jetmenucontrol : MonoBehaviour {
 		} else {
 				if (x == 1 && isenter == true) {
 						audwrong.Play ();
+						isenter = false;
 				}
 		}
 		if (x == 2 && isenter== true) {

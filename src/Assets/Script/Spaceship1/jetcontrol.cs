@@ -75,6 +75,7 @@ public class jetcontrol : MonoBehaviour
 			cbullet.pos = 0;
 			hp ();
 			isquitting = false;
+			quitgametimer = 4f;
 			loseplay = true;
 			playernewgame = false;
 		}

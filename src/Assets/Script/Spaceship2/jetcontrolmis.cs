@@ -69,6 +69,7 @@ public class jetcontrolmis : MonoBehaviour
 			cbullet.pos = 0;
 			hp ();
 			isquitting = false;
+			quitgametimer = 4f;
 			loseplay = true;
 			transform.position = new Vector3 (200f, 5.86f, -0.1f);
 			playernewgame = false;

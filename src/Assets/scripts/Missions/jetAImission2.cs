@@ -109,6 +109,7 @@ public class jetAImission2 : MonoBehaviour
     {
         Instantiate(enemybullet[bullettype], new Vector3(transform.position.x, 36, -0.1f), enemybullet[bullettype].transform.rotation);
         audsingle.Play();
+        yield return new WaitForSeconds(0.05f);
         Instantiate(enemybullet[bullettype], new Vector3(transform.position.x, 36, -0.1f), enemybullet[bullettype].transform.rotation);
         audsingle.Play();
         yield return new WaitForSeconds(0.05f);

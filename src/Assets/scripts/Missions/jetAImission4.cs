@@ -112,7 +112,7 @@ public class jetAImission4 : MonoBehaviour
                         shoottimer = 0;
                     }
                 }
-                if (isdisappear == false && rdyshoottimer <= 3)
+                if (isdisappear == false && rdyshoottimer < ranshootT)
                 {
                     mat.SetColor("_EmissionColor", Color.Lerp(Color.black, Color.white, 1f));
                     redbarimg.color = new Color(redbarimg.color.r, redbarimg.color.g, redbarimg.color.b, 1);

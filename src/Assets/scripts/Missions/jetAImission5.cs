@@ -157,7 +157,7 @@ public class jetAImission5 : MonoBehaviour
                         if (transform.position.y > 35)
                         {
                             StartCoroutine(bulletshoot(bullettype));
-                            bullettype = Random.Range(0, 3);
+                            bullettype = Random.Range(0, 4);
                             shootingT = 0;
                         }
                     }
