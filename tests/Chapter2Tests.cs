@@ -114,6 +114,10 @@ public class Chapter2Tests : SceneTest
         Engine.Press(KeyCode.Space);
         Engine.Frame();
         Engine.Press(KeyCode.Backspace);
+        Engine.Run(1.5f);
+        Engine.Release(KeyCode.Backspace);
+        Engine.Frame();
+        Engine.Press(KeyCode.Backspace);
         Engine.Run(1.9f);
         Assert.True(jetmenu.isplayvs);
         Engine.Run(0.2f);
@@ -200,6 +204,17 @@ public class Chapter2Tests : SceneTest
         Engine.Run(10f);
         Assert.False(Bool(mother.camanim, "monclap"));
         Assert.False(Bool(mother, "lookatplayer") || Bool(mother, "peek"));
+    }
+
+    [Fact]
+    public void The_mother_who_drew_25_looks_at_a_dark_phone_for_10_seconds()
+    {
+        var mother = Mother(false);
+        Set(mother, "Rchoice", 25);
+        Engine.Run(5.5f);
+        Assert.True(Bool(mother, "lookatplayer"));
+        Engine.Run(10f);
+        Assert.False(Bool(mother, "lookatplayer") || Bool(mother.camanim, "monclap"));
     }
 
     [Fact]

@@ -97,6 +97,10 @@ private bool loseplay = true;
                    jetgame.SetActive(false);
              }
        }
+       else
+       {
+           quittimer = 0;
+       }
 
         bullettype = cbullet.pos;
         hpdisplaytxt.text = "HP : " + playerhp;

@@ -102,7 +102,7 @@ public class ch2mother : MonoBehaviour {
 				timer=0f;
 				}
 				
-			}else if(!mcon.screenon && handuptimer>0f){
+			}else if(!mcon.screenon && handuptimer<3f){
 				anim.SetBool("lookatplayer",false);
 				anim.SetBool("readyhandup",false);
 				Rpeektimer=Random.Range(15,30);
