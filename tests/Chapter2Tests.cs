@@ -240,6 +240,8 @@ public class Chapter2Tests : SceneTest
         Engine.Run(3.1f);
         Assert.True(Bool(toBrother, "js") && Bool(toBrother.cam, "tobro"));
         Assert.False(toBrother.UIcontrol.activeSelf);
+        // A flash once the scare began comes too late.
+        Engine.Trigger(toBrother.col.gameObject, Tagged("flashlight1"));
         Engine.Run(1.9f);
         Assert.Equal((2, 1), (Pref("gamelvl"), Pref("gameover")));
         Assert.Equal("mainpage", Application.loadedLevelName);

@@ -89,6 +89,13 @@ public class Chapter3Tests : SceneTest
         cam.lookright();
         Engine.Frame();
         Assert.True(Bool(cam, "peekcurtain"));
+        Engine.Collide(cam.gameObject, sit);
+        Engine.Collide(cam.flcol.gameObject, Tagged("flight2"));
+        Engine.Frame();
+        Assert.True(cam.curtainfl.activeSelf && cam.Clightbtn.activeSelf);
+        cam.nolookright();
+        Engine.Frame();
+        Assert.False(cam.curtainfl.activeSelf || cam.Clightbtn.activeSelf);
 
         cam.runforward();
         Engine.Frame();
@@ -154,6 +161,14 @@ public class Chapter3Tests : SceneTest
     }
 
     [Fact]
+    public void A_brother_left_peeking_for_15_seconds_scares_at_the_door_or_waits_behind_the_curtain()
+    {
+        var bro = Brother();
+        Engine.Run(25.5f);
+        Assert.NotEqual(bro.curtainside, Bool(bro.cam, "frontjs"));
+    }
+
+    [Fact]
     public void Calling_mum_sends_the_brother_away()
     {
         var bro = Brother();
@@ -188,8 +203,25 @@ public class Chapter3Tests : SceneTest
         Assert.False(door.jslight.activeSelf && Bool(door, "js"));
         Engine.Run(0.2f);
         Assert.True(Bool(door, "js") && Bool(door.cam, "ghostjs"));
+        // A flash once the scare began comes too late.
+        Engine.Trigger(door.col.gameObject, Tagged("flashlight1"));
         Engine.Run(1.8f);
         Assert.Equal((3, 1), (Pref("gamelvl"), Pref("gameover")));
+        Assert.Equal("mainpage", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void A_flash_once_the_curtain_ghosts_scare_began_comes_too_late()
+    {
+        Chapter3(false);
+        var curtain = Add<ch3curtain>();
+        curtain.col = Add<ch3coldetect>();
+        WireAll();
+        ai.lightoff = true;
+        ai.ch3ghostcurtain = true;
+        Engine.Run(7.1f);
+        Engine.Trigger(curtain.col.gameObject, Tagged("flashlight1"));
+        Engine.Run(1.9f);
         Assert.Equal("mainpage", Application.loadedLevelName);
     }
 

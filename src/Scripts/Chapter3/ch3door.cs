@@ -104,7 +104,7 @@ public class ch3door : MonoBehaviour {
 				
 		getflashed = col.isflashed1;
 		
-		if(getflashed == true)
+		if(getflashed == true && JStimer < 5f)
 		{
 			meshoff();
 			ghostcol.enabled = false;

@@ -75,7 +75,7 @@ public class ch2ghost2 : MonoBehaviour {
 		
 		
 		getflashed=col.isflashed1;
-		if(getflashed){
+		if(getflashed && animtimer<3f){
 			meshoff();
 			animtimer=0;
 			ghostcol.enabled = false;

@@ -83,7 +83,7 @@ public class ch3bro : MonoBehaviour {
                 anim.SetBool("peek", true);
                 dooranim.SetBool("dooropenbro", true);
                 JStimer += Time.deltaTime;
-                jsranpos = Random.Range(0, 2);
+                if (JStimer < 15f) jsranpos = Random.Range(0, 2);
             }
             if(dooropen >= 11.5f && ch3camcon.atdoor == true)
             {

@@ -100,7 +100,7 @@ public class ch3cameraControl : MonoBehaviour {
                 frontfl.SetActive(false);
                 Flightbtn.SetActive(false);
             }
-            if (flcol.flight2 == false && watchright == false)
+            if (flcol.flight2 == true && watchright == false)
             {
                 curtainfl.SetActive(false);
                 Clightbtn.SetActive(false);

@@ -75,7 +75,7 @@ public class ch3curtain : MonoBehaviour {
 
         getflashed = col.isflashed1;
 
-        if(getflashed == true)
+        if(getflashed == true && JStimer < 7f)
         {
             meshoff();
             ghostcol.enabled = false;
