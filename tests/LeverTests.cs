@@ -79,6 +79,29 @@ public class LeverTests : SceneTest
     }
 
     [Fact]
+    public void The_game_text_stays_hidden_until_a_lever_is_up_and_a_lever_at_the_top_does_not_hurry_the_inner_lines()
+    {
+        var ai = Add<LeverAI>();
+        Lever<lever1>(out var t1);
+        Lever<lever2>(out _);
+        Lever<lever3>(out _);
+        Lever<lever4>(out _);
+        Lever<lever5>(out _);
+        Lever<lever6>(out _);
+        Lever<lever7>(out _);
+        WireAll();
+        player = Tagged("Player");
+        ai.Gametxt.color = new Color(1, 1, 1, 0);
+        Engine.Run(0.5f);
+        Assert.Equal(0f, ai.Gametxt.color.a);
+        Pull(t1, 6.1f);
+        Engine.Run(0.3f);
+        Assert.Equal("Am i dreaming??", ai.selftxt.text);
+        Engine.Run(0.2f);
+        Assert.Equal("So Weird... Where am i?", ai.selftxt.text);
+    }
+
+    [Fact]
     public void A_lever_outside_its_trigger_does_not_move()
     {
         var lever = Lever<lever3>(out var trig);

@@ -67,6 +67,7 @@ public class LeverAI : MonoBehaviour {
 	public Text Gametxt;
 	
 	public float fadeTimer;
+	private float gamefadeTimer;
 	
 	//Bool=============
 	
@@ -121,7 +122,7 @@ public class LeverAI : MonoBehaviour {
 				fadeTimer += Time.deltaTime;
 			}
 			
-			if(fadeTimer > 0 && fadeTimer < 1)
+			if(fadeTimer > 0 && fadeTimer <= Time.deltaTime)
 			{StartCoroutine(FadeTextToFullAlpha(1.0f, selftxt));}
 			
 			if(fadeTimer > 5)
@@ -135,16 +136,16 @@ public class LeverAI : MonoBehaviour {
 		
 		if (showtxt == true)
 		{
-			fadeTimer += Time.deltaTime;	
+			gamefadeTimer += Time.deltaTime;	
 		}
 		
-		if(fadeTimer < 1f)
+		if(gamefadeTimer > 0 && gamefadeTimer <= Time.deltaTime)
 		{StartCoroutine(FadeTextToFullAlpha(1.0f, Gametxt));}
 		
-		if(fadeTimer > 5)
+		if(gamefadeTimer > 5)
 		{
 			StartCoroutine(FadeTextToZeroAlpha(1.0f, Gametxt));
-			fadeTimer = 0;
+			gamefadeTimer = 0;
 			showtxt = false;
 		}
 		
