@@ -225,8 +225,10 @@ public class Chapter3Tests : SceneTest
         Assert.Equal("mainpage", Application.loadedLevelName);
     }
 
-    [Fact]
-    public void The_light_coming_back_sends_a_ghost_away()
+    [Theory]
+    [InlineData(6f, "")]
+    [InlineData(7.1f, "mainpage")]
+    public void The_light_coming_back_sends_a_ghost_away_until_its_scare_began(float at, string level)
     {
         Chapter3(false);
         var curtain = Add<ch3curtain>();
@@ -234,11 +236,11 @@ public class Chapter3Tests : SceneTest
         WireAll();
         ai.lightoff = true;
         ai.ch3ghostcurtain = true;
-        Engine.Run(6f);
+        Engine.Run(at);
         ai.lightoff = false;
         Engine.Run(3f);
-        Assert.False(ai.ch3ghostcurtain || Bool(curtain, "js"));
-        Assert.Equal("", Application.loadedLevelName);
+        Assert.Equal(level != "", ai.ch3ghostcurtain || Bool(curtain, "js"));
+        Assert.Equal(level, Application.loadedLevelName);
     }
 
     CH31AI ai31;

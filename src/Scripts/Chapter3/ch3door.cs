@@ -116,7 +116,7 @@ public class ch3door : MonoBehaviour {
 			getflashed = false;
 		}
 		
-		if(AI.lightoff == false)
+		if(AI.lightoff == false && JStimer < 5f)
 		{
 			meshoff();
 			ghostcol.enabled = false;

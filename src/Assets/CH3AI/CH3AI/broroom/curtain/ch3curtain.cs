@@ -88,7 +88,7 @@ public class ch3curtain : MonoBehaviour {
 
         }
 
-        if (AI.lightoff == false)
+        if (AI.lightoff == false && JStimer < 7f)
         {
             meshoff();
             ghostcol.enabled = false;
