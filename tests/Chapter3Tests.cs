@@ -210,8 +210,8 @@ public class Chapter3Tests : SceneTest
         Assert.Equal("mainpage", Application.loadedLevelName);
     }
 
-    [Fact]
-    public void A_flash_once_the_curtain_ghosts_scare_began_comes_too_late()
+    // A curtain ghost sent while the light is off.
+    ch3curtain CurtainGhost()
     {
         Chapter3(false);
         var curtain = Add<ch3curtain>();
@@ -219,6 +219,13 @@ public class Chapter3Tests : SceneTest
         WireAll();
         ai.lightoff = true;
         ai.ch3ghostcurtain = true;
+        return curtain;
+    }
+
+    [Fact]
+    public void A_flash_once_the_curtain_ghosts_scare_began_comes_too_late()
+    {
+        var curtain = CurtainGhost();
         Engine.Run(7.1f);
         Engine.Trigger(curtain.col.gameObject, Tagged("flashlight1"));
         Engine.Run(1.9f);
@@ -230,12 +237,7 @@ public class Chapter3Tests : SceneTest
     [InlineData(7.1f, "mainpage")]
     public void The_light_coming_back_sends_a_ghost_away_until_its_scare_began(float at, string level)
     {
-        Chapter3(false);
-        var curtain = Add<ch3curtain>();
-        curtain.col = Add<ch3coldetect>();
-        WireAll();
-        ai.lightoff = true;
-        ai.ch3ghostcurtain = true;
+        var curtain = CurtainGhost();
         Engine.Run(at);
         ai.lightoff = false;
         Engine.Run(3f);
